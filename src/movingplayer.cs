@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Holds no members; nothing in it runs.
+/// </summary>
+public class movingplayer : MonoBehaviour {
+
+}
