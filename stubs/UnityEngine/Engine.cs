@@ -82,8 +82,12 @@ namespace UnityEngine
 				Call(i.owner, i.method);
 			}
 			invokes.RemoveAll(i => !i.owner);
-			Kill(doomed.OfType<GameObject>().ToList());
-			doomed.Clear();
+			while (doomed.Count > 0)
+			{
+				List<GameObject> now = doomed.OfType<GameObject>().ToList();
+				doomed.Clear();
+				Kill(now);
+			}
 			if (pendingLevel != null) Load(pendingLevel);
 			Input.down.Clear();
 			Input.held.ExceptWith(Input.pressed);
@@ -233,8 +237,6 @@ namespace UnityEngine
 		{
 			GameObject src = original as GameObject ?? ((Component)original).gameObject;
 			Dictionary<Object, Object> map = new Dictionary<Object, Object>();
-			bool was = building;
-			building = true;
 			GameObject copy = CloneTree(src, null, map);
 			copy.name = src.name + "(Clone)";
 			if (position.HasValue) { copy.transform.localPosition = position.Value; copy.transform.localRotation = rotation; }
@@ -242,7 +244,6 @@ namespace UnityEngine
 				if (pair.Key is Component && !(pair.Key is Transform))
 					foreach (FieldInfo f in pair.Key.GetType().GetFields())
 						if (!f.IsStatic && !f.IsInitOnly) f.SetValue(pair.Value, Remap(f.GetValue(pair.Key), map));
-			building = was;
 			if (copy.activeInHierarchy) Activate(copy, true);
 			return map[original];
 		}
