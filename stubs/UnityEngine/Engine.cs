@@ -17,7 +17,7 @@ namespace UnityEngine
 		internal static readonly List<GameObject> objects = new List<GameObject>();
 		internal static readonly List<Component> components = new List<Component>();
 		internal static readonly List<Camera> cameras = new List<Camera>();
-		internal static readonly List<Object> doomed = new List<Object>();
+		internal static readonly List<GameObject> doomed = new List<GameObject>();
 		internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
 		internal static readonly List<Invocation> invokes = new List<Invocation>();
 		static HashSet<(Collider2D, Collider2D)> touching = new HashSet<(Collider2D, Collider2D)>();
@@ -84,7 +84,7 @@ namespace UnityEngine
 			invokes.RemoveAll(i => !i.owner);
 			while (doomed.Count > 0)
 			{
-				List<GameObject> now = doomed.OfType<GameObject>().ToList();
+				List<GameObject> now = doomed.ToList();
 				doomed.Clear();
 				Kill(now);
 			}

@@ -27,9 +27,11 @@ namespace UnityEngine
 		public static T Instantiate<T>(T original) where T : Object { return (T)Instantiate((Object)original); }
 		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return (T)Instantiate((Object)original, position, rotation); }
 
+		// Destroys a game object at the end of the frame.
 		public static void Destroy(Object o)
 		{
-			if (o != null && !Engine.doomed.Contains(o)) Engine.doomed.Add(o);
+			GameObject g = o as GameObject;
+			if (g != null && !Engine.doomed.Contains(g)) Engine.doomed.Add(g);
 		}
 
 		public static void DontDestroyOnLoad(Object o)
