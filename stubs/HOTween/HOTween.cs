@@ -1,6 +1,7 @@
 // Replaces HOTween (Holoville.HOTween), a Unity tweening plug-in that no registry serves: written from
 // its callers in src/, with only the members they call. Every ease runs linear.
 using System.Collections.Generic;
+using System.Reflection;
 using Holoville.HOTween.Core;
 using Holoville.HOTween.Plugins;
 using UnityEngine;
@@ -95,7 +96,7 @@ namespace Holoville.HOTween
 	{
 		internal readonly object target;
 		readonly TweenParms parms;
-		readonly List<KeyValuePair<System.Reflection.MemberInfo, ABSTweenPlugin>> props = new List<KeyValuePair<System.Reflection.MemberInfo, ABSTweenPlugin>>();
+		readonly List<KeyValuePair<MemberInfo, ABSTweenPlugin>> props = new List<KeyValuePair<MemberInfo, ABSTweenPlugin>>();
 		float duration, elapsed, delay;
 		bool started, paused, reversed;
 		internal bool killed;
@@ -130,18 +131,18 @@ namespace Holoville.HOTween
 			float length = 0;
 			foreach (var p in parms.props)
 			{
-				var m = (System.Reflection.MemberInfo)target.GetType().GetProperty(p.Key) ?? target.GetType().GetField(p.Key);
+				var m = (MemberInfo)target.GetType().GetProperty(p.Key) ?? target.GetType().GetField(p.Key);
 				ABSTweenPlugin plug = p.Value.Copy();
 				plug.Begin(Get(m));
-				length = Mathf.Abs(plug.Length()) > length ? Mathf.Abs(plug.Length()) : length;
-				props.Add(new KeyValuePair<System.Reflection.MemberInfo, ABSTweenPlugin>(m, plug));
+				length = System.Math.Max(length, Mathf.Abs(plug.Length()));
+				props.Add(new KeyValuePair<MemberInfo, ABSTweenPlugin>(m, plug));
 			}
 			if (parms.speedBased) duration = duration > 0 ? length / duration : 0;
 		}
 
-		object Get(System.Reflection.MemberInfo m)
+		object Get(MemberInfo m)
 		{
-			return m is System.Reflection.PropertyInfo p ? p.GetValue(target) : ((System.Reflection.FieldInfo)m).GetValue(target);
+			return m is PropertyInfo p ? p.GetValue(target) : ((FieldInfo)m).GetValue(target);
 		}
 
 		void Apply(float t)
@@ -149,8 +150,8 @@ namespace Holoville.HOTween
 			foreach (var p in props)
 			{
 				object v = p.Value.At(t, target);
-				if (p.Key is System.Reflection.PropertyInfo pi) pi.SetValue(target, v);
-				else ((System.Reflection.FieldInfo)p.Key).SetValue(target, v);
+				if (p.Key is PropertyInfo pi) pi.SetValue(target, v);
+				else ((FieldInfo)p.Key).SetValue(target, v);
 			}
 		}
 
