@@ -47,7 +47,11 @@ public static class host {
 			case "click": click(arg); run(1); break;
 			case "drag":
 				Engine.Mouse(new Vector3(num(w[2]), num(w[3]), 0));
-				send(w[1], "OnMouseDrag");
+				GameObject g = find(w[1]);
+				if(g != null)
+				{
+					Engine.SendMouse(g, "OnMouseDrag");
+				}
 				run(1);
 				break;
 			case "type": Engine.Type(arg.Replace("\\n", "\n").Replace("\\b", "\b")); run(1); break;
@@ -84,25 +88,27 @@ public static class host {
 	/// </summary>
 	static void click(string name)
 	{
-		GameObject g = Engine.Find(name);
+		GameObject g = find(name);
 		if(hovered != null && hovered != g)
 		{
 			Engine.SendMouse(hovered, "OnMouseExit");
 		}
 		hovered = g;
-		send(name, "OnMouseOver");
-		send(name, "OnMouseDown");
+		if(g != null)
+		{
+			Engine.SendMouse(g, "OnMouseOver");
+			Engine.SendMouse(g, "OnMouseDown");
+		}
 	}
 
-	static void send(string name, string message)
+	static GameObject find(string name)
 	{
 		GameObject g = Engine.Find(name);
 		if(g == null)
 		{
 			output.WriteLine("no " + name);
-			return;
 		}
-		Engine.SendMouse(g, message);
+		return g;
 	}
 
 	/// <summary>

@@ -23,8 +23,9 @@ namespace Holoville.HOTween
 			{
 				foreach (Tweener t in tweens.ToArray())
 				{
-					if (!t.killed && !(t.target is Object o && o == null)) t.Advance(Time.deltaTime);
-					if (t.killed || t.target is Object d && d == null) tweens.Remove(t);
+					if (t.target is Object o && o == null) t.killed = true;
+					if (!t.killed) t.Advance(Time.deltaTime);
+					if (t.killed) tweens.Remove(t);
 				}
 			}
 		}

@@ -13,7 +13,7 @@ namespace UnityEngine
 		internal class Invocation { internal MonoBehaviour owner; internal string method; internal double due; internal float rate; }
 
 		static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
-		static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
+		static readonly Dictionary<(Type, string, int), MethodInfo> methods = new Dictionary<(Type, string, int), MethodInfo>();
 		internal static readonly List<GameObject> objects = new List<GameObject>();
 		internal static readonly List<Component> components = new List<Component>();
 		internal static readonly List<Camera> cameras = new List<Camera>();
@@ -184,7 +184,7 @@ namespace UnityEngine
 		// Calls a message by name on one component, private methods included.
 		internal static object Call(Component c, string name, params object[] args)
 		{
-			string key = c.GetType().FullName + "." + name + args.Length;
+			var key = (c.GetType(), name, args.Length);
 			MethodInfo m;
 			if (!methods.TryGetValue(key, out m))
 			{
