@@ -59,6 +59,10 @@ public static class host {
 			case "": break;
 			default: output.WriteLine("unknown command: " + line); break;
 		}
+		if(Engine.quit)
+		{
+			output.WriteLine("quit");
+		}
 	}
 
 	static float num(string s)
@@ -76,10 +80,6 @@ public static class host {
 				output.WriteLine("open " + url);
 			}
 			Engine.urls.Clear();
-			if(Engine.quit)
-			{
-				output.WriteLine("quit");
-			}
 		}
 	}
 

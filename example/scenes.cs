@@ -427,7 +427,7 @@ public static class scenes {
 		accel.accel = "60,320,1.5";
 		accel.sizes = "2,1";
 		b1 homer = bullet("enhoming", "enbull", 160, spark);
-		homer.homing = 1;
+		homer.homing = 2;
 		homer.homdelay = 0.2f;
 		homer.turnsped = 0.3f;
 		homer.lifetime = 4;
@@ -459,7 +459,10 @@ public static class scenes {
 		{
 			enemy("wing", 2, 24, explosion, squad.transform, "m,0,-120,t,1.5,1.5", "r,p,0.3,0.5", "w,2", "m,0,-600,t,3,3", "end").transform.localPosition = new Vector3(i * 60, i == 0 ? 20 : 0, 0);
 		}
-		gun(squad.transform, accel.gameObject, 5, 60, 1.5f).autoshoot = true;
+		// The squad waits above the view while its wings fly in, so its gun hangs below it, inside the view.
+		enGun1 volley = gun(squad.transform, accel.gameObject, 5, 60, 1.5f);
+		volley.autoshoot = true;
+		volley.transform.localPosition = new Vector3(0, -60, 0);
 		GameObject boss = enemy("boss", 40, 96, explosion, null, "m,0,-190,t,2,2", "g,0.1,-1,0", "m,-150,0,t,1.5,1.5", "m,150,0,t,1.5,1.5", "rpb,0.5,2,0",
 			"g,2,1,0", "hp,f,0,1", "hp,t,0,0", "r,p,0.3,0.3", "r,pa,0.2,1", "r,px,0.2,0", "ma,c,0,0.5,0.5", "if,2,<,y,500", "rp,8,0.5");
 		enHP bosshp = boss.GetComponent<enHP>();

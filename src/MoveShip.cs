@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Flies the player's ship by the axes at the speed stored by the options' slider.
+/// Flies the player's ship by the axes at the speed stored by the options' slider, inside the camera's view.
 /// </summary>
 public class MoveShip : MonoBehaviour {
 
@@ -46,6 +46,11 @@ public class MoveShip : MonoBehaviour {
 			v = Input.GetAxisRaw("joy_ver");
 		}
 
-		transform.position += new Vector3(h, v, 0) * speed * mvrate * Time.deltaTime;
+		Vector3 p = transform.position + new Vector3(h, v, 0) * speed * mvrate * Time.deltaTime;
+		Vector3 min = Camera.main.ViewportToWorldPoint(Vector3.zero);
+		Vector3 max = Camera.main.ViewportToWorldPoint(new Vector3(1f, 1f, 0f));
+		p.x = Mathf.Clamp(p.x, min.x, max.x);
+		p.y = Mathf.Clamp(p.y, min.y, max.y);
+		transform.position = p;
 	}
 }

@@ -56,8 +56,8 @@ public class keyboard : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Entry point for on-screen keys; "ok" and "erase" are reserved words, anything else is
-	/// appended while the name is under three characters.
+	/// Entry point for on-screen keys; "ok" and "erase" are reserved words, anything else fills the
+	/// letter under edit and steps on to the next, up to the third.
 	/// </summary>
 	public void keyinput(string s)
 	{
@@ -68,15 +68,18 @@ public class keyboard : MonoBehaviour {
 		}
 		if(s == "erase")
 		{
-			if(outputstring.text.Length > 0)
+			if(postex > 0)
 			{
-				outputstring.text = outputstring.text.Substring(0 , outputstring.text.Length - 1);
+				tritex[postex] = string.Empty;
+				postex -= 1;
 			}
 		}
 		else{
-			if(outputstring.text.Length < 3)
+			tritex[postex] = s;
+			curpos = abjad.IndexOf(s);
+			if(postex < 2)
 			{
-				outputstring.text += s;
+				postex++;
 			}
 		}
 	}

@@ -18,6 +18,7 @@ public class menupointer : MonoBehaviour {
 
 	public void moveto(Transform t)
 	{
+		curpos = System.Array.IndexOf(items, t.gameObject);
 		Vector3 p = t.position;
 		p.x -= jrk;
 		transform.position = p;

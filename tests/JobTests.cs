@@ -29,10 +29,14 @@ public class JobTests {
 		Assert.Equal(480, menu.position.y);
 		play.run("click scoresback", "wait 1.1");
 		Assert.Equal(0, menu.position.y);
+		play.run("click options", "wait 1.2", "click optionsback", "wait 1.2", "press Fire1", "wait 1.1");
+		Assert.Equal(-480, menu.position.y);
 		Assert.Contains("scene selship", play.run("click play"));
 		Assert.NotNull(play.get<bgmenu>());
 		play.load("menu");
 		Assert.Contains("quit", play.run("wait 0.1", "press Pause"));
+		play.load("menu");
+		Assert.Contains("quit", play.run("wait 0.1", "click exit"));
 	}
 
 	[Fact]
@@ -48,7 +52,7 @@ public class JobTests {
 		Engine.sounds.Clear();
 		play.run("wait 8");
 		Assert.Empty(Engine.sounds);
-		play.run("click pause", "click sound", "click resume");
+		play.run("press Pause", "click sound", "click resume");
 		Assert.Equal(0, PlayerPrefs.GetInt("vol"));
 		Assert.False(play.get<manager>().GetComponent<AudioSource>().mute);
 		play.run("wait 4");
@@ -93,6 +97,13 @@ public class JobTests {
 		Assert.Contains("scene selevel", play.run("wait 0.1", "axis Vertical 1", "wait 0.1", "axis Vertical 0", "press Fire1"));
 		Assert.Equal(4, PlayerPrefs.GetFloat("multi"));
 		Assert.Equal(10, PlayerPrefs.GetFloat("pshield"));
+		foreach(var (item, multi, shield) in new[] { ("easy", 0.5f, 200f), ("normal", 1f, 100f) })
+		{
+			play.load("seldiff");
+			play.run("click " + item);
+			Assert.Equal(multi, PlayerPrefs.GetFloat("multi"));
+			Assert.Equal(shield, PlayerPrefs.GetFloat("pshield"));
+		}
 	}
 
 	[Fact]
@@ -129,6 +140,10 @@ public class JobTests {
 		play.run("hold Fire1", "wait 1");
 		Assert.InRange(ship.transform.position.x, 284 + 142, 284 + 145);
 		Assert.True(ship.GetComponent<playershoot>().infocus);
+		play.run("wait 3");
+		Assert.Equal(300 * 16 / 9f, ship.transform.position.x, 1);
+		play.run("axis Horizontal -1", "wait 0.5");
+		Assert.True(ship.transform.position.x < 300 * 16 / 9f - 20);
 	}
 
 	[Fact]
@@ -267,6 +282,13 @@ public class JobTests {
 		Assert.Equal("game over", play.text("gameover(Clone)"));
 		Assert.Contains("scene menu", play.run("wait 3"));
 		Assert.NotNull(Engine.Find("insertname"));
+		play.reset();
+		PlayerPrefs.SetString("startlevel", "lvl-2");
+		play.load("level2", false);
+		play.run("wait 0.1");
+		play.get<manager>().gameover();
+		Assert.Contains("scene menu", play.run("wait 3"));
+		Assert.Null(Engine.Find("insertname"));
 	}
 
 	[Fact]
@@ -361,6 +383,11 @@ public class JobTests {
 		play.load("menu", false);
 		play.run("wait 0.1", "click ok");
 		Assert.StartsWith("name\nBBB\nA\n", play.text("names"));
+		menumanager.inhiscore = true;
+		manager.score = 4500;
+		play.load("menu", false);
+		play.run("wait 0.1", "click keyC", "click keyA", "click erase", "click ok");
+		Assert.StartsWith("name\nBBB\nCA\n", play.text("names"));
 	}
 
 	[Fact]

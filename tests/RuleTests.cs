@@ -174,6 +174,24 @@ public class RuleTests {
 	}
 
 	[Fact]
+	public void the_scenes_squad_bullets_fly_faster_and_grow_and_its_homing_bullets_turn_to_the_ship()
+	{
+		calm();
+		GameObject[] spawners = play.get<manager>().spawnmgr.spwnr;
+		spawn(spawners[2].GetComponent<spawner>().enn, 0, 330);
+		play.run("wait 0.1");
+		b1 squadshot = Engine.Active<b1>().First(b => b.gameObject.name == "enaccel(Clone)");
+		float speed = squadshot.speed;
+		play.run("wait 1");
+		Assert.InRange(squadshot.speed, speed + 150, 320);
+		Assert.Equal(2, squadshot.transform.localScale.x, 1);
+		b1 homer = spawn(spawners[3].GetComponent<spawner>().enn.transform.GetChild(1).GetComponent<enGun1>().bull, 100, -250).GetComponent<b1>();
+		play.run("wait 1");
+		Vector3 to = GameObject.FindGameObjectWithTag("Player").transform.position - homer.transform.position;
+		Assert.InRange(Mathf.DeltaAngle(homer.transform.eulerAngles.z, Mathf.Atan2(to.y, to.x) * Mathf.Rad2Deg), -30, 30);
+	}
+
+	[Fact]
 	public void bullets_home_on_a_target_or_on_where_the_player_was()
 	{
 		calm();
@@ -285,6 +303,8 @@ public class RuleTests {
 		Assert.Equal(new[] { "2", "b,1,2", "2" }, r.seq.Skip(19));
 		Assert.Equal(new[] { "0", "1", "2" }, r.seq.Where(e => e[0] == 'p').Take(3).Select(e => e.Split(',')[1]).OrderBy(i => i));
 		Assert.Equal(new[] { "0", "1" }, r.seq.Where(e => e[0] == 'm').Take(2).Select(e => e.Split(',')[1]).OrderBy(i => i));
+		// Unshuffled, the pools would deal 0,1,2,0,1,2,0,1 and 0,1,0,1,0,1,0,1.
+		Assert.NotEqual("0120120101010101", string.Concat(r.seq.Where(e => e[0] == 'p').Concat(r.seq.Where(e => e[0] == 'm')).Select(e => e.Split(',')[1])));
 	}
 
 	[Fact]

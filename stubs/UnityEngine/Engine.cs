@@ -42,7 +42,8 @@ namespace UnityEngine
 		public static void Axis(string axis, float value) { Input.axes[axis] = value; }
 		public static void Type(string text) { Input.inputString = text; }
 		public static void Mouse(Vector3 position) { Input.mousePosition = position; }
-		public static void SendMouse(GameObject target, string message) { target.SendMessage(message); }
+		// A script switched on since the last frame starts before it gets a mouse message.
+		public static void SendMouse(GameObject target, string message) { Starts(); target.SendMessage(message); }
 		public static GameObject Find(string name) { return objects.Find(g => g.name == name && g.activeInHierarchy); }
 		public static List<T> Active<T>() where T : Component { return components.OfType<T>().Where(c => c.gameObject.activeInHierarchy).ToList(); }
 
@@ -66,8 +67,7 @@ namespace UnityEngine
 			realTime += seconds;
 			Time.deltaTime = seconds * Time.timeScale;
 			Time.now += Time.deltaTime;
-			foreach (MonoBehaviour b in Live())
-				if (!b.started) { b.started = true; Call(b, "Start"); }
+			Starts();
 			Triggers();
 			foreach (MonoBehaviour b in Live())
 				if (b.started) Call(b, "Update");
@@ -93,6 +93,12 @@ namespace UnityEngine
 			Input.held.ExceptWith(Input.pressed);
 			Input.pressed.Clear();
 			Input.inputString = "";
+		}
+
+		static void Starts()
+		{
+			foreach (MonoBehaviour b in Live())
+				if (!b.started) { b.started = true; Call(b, "Start"); }
 		}
 
 		static IEnumerable<MonoBehaviour> Live()

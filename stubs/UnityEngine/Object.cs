@@ -139,7 +139,6 @@ namespace UnityEngine
 		public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
 		public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
 		public bool CompareTag(string t) { return gameObject.CompareTag(t); }
-		public void SendMessage(string methodName) { gameObject.SendMessage(methodName); }
 		internal bool awoken, started, on;
 		internal readonly int id = ++count;
 		static int count;
