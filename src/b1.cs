@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections;
+using System.Globalization;
 using Holoville.HOTween;
 using Holoville.HOTween.Plugins;
 
@@ -57,9 +58,9 @@ public class b1 : MonoBehaviour {
 		// over 2 seconds. Fewer than three parts makes Parse throw.
 		if(accel != string.Empty){
 			string[] cr = accel.Split(',');
-			spda = float.Parse(cr[0]);
-			spdb = float.Parse(cr[1]);
-			accdel = float.Parse(cr[2]);
+			spda = float.Parse(cr[0], CultureInfo.InvariantCulture);
+			spdb = float.Parse(cr[1], CultureInfo.InvariantCulture);
+			accdel = float.Parse(cr[2], CultureInfo.InvariantCulture);
 
 			
 			ct = new TweenParms();
@@ -72,8 +73,8 @@ public class b1 : MonoBehaviour {
 		// reuse.
 		if(sizes != string.Empty){
 			string[] sz = sizes.Split(',');
-			float bs = float.Parse(sz[0]);
-			sizedelay = float.Parse(sz[1]);
+			float bs = float.Parse(sz[0], CultureInfo.InvariantCulture);
+			sizedelay = float.Parse(sz[1], CultureInfo.InvariantCulture);
 			st = new TweenParms();
 			st.Prop("localScale", new Vector3(bs, bs, 1));
 			st.Ease(EaseType.Linear);
@@ -131,13 +132,16 @@ public class b1 : MonoBehaviour {
 	}
 
 	void OnDisable(){
-		// Running coroutines and the homing tween must not carry over into the next use of this
-		// pooled object.
+		// Running coroutines, the pending turn and the homing, speed, size and turn tweens must not
+		// carry over into the next use of this pooled object.
 		StopAllCoroutines();
 		_target = null;
 		if(htwn!=null){
 			htwn.Kill();
 		}
+		foreach(Tweener t in HOTween.GetTweenersByTarget(this, false)){ t.Kill(); }
+		foreach(Tweener t in HOTween.GetTweenersByTarget(transform, false)){ t.Kill(); }
+		CancelInvoke("goturn");
 
 		TrailRenderer trl = GetComponent<TrailRenderer>();
 		if(trl){

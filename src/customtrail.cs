@@ -13,6 +13,8 @@ public class customtrail : MonoBehaviour {
 	public int jmltrail = 3;
 
 	public List<GameObject> gg = new List<GameObject>();
+	// The trail that last took each sprite out of its pool.
+	static Dictionary<GameObject, customtrail> induk = new Dictionary<GameObject, customtrail>();
 
 	// Use this for initialization
 	void Start () {
@@ -42,11 +44,13 @@ public class customtrail : MonoBehaviour {
 		}else{
 			qq = Otrm.Spawn(transform.position);
 		}
+		gg.Remove(qq);
 		gg.Add(qq);
-		// The oldest sprite is recycled only if still active, since it may have expired on its
-		// own.
+		induk[qq] = this;
+		// The oldest sprite is recycled only if still active and still this trail's, since it may
+		// have expired on its own and gone out again.
 		if(gg.Count > jmltrail){
-			if(gg[0].activeSelf){
+			if(gg[0].activeSelf && induk[gg[0]] == this){
 				gg[0].Recycle();
 			}
 			gg.RemoveAt(0);

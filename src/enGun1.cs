@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using Holoville.HOTween;
 
 /// <summary>
@@ -53,18 +54,19 @@ public class enGun1 : MonoBehaviour {
 		}else{
 			angseq = new string[0];
 		}
-	}
 
-	// Use this for initialization
-	void Start () {
-		
+		// Filled here, not in Start, because OnEnable may fire the first volley before Start runs.
 		if(jmlpos > 0){
 			for(int i = 0; i < jmlpos; i++){
 				Vector3 wor = (Vector3)(jrkpos * i);
 				posz.Add (wor);
 			}
 		}
+	}
 
+	// Use this for initialization
+	void Start () {
+		
 	}
 
 	void OnEnable(){
@@ -78,6 +80,8 @@ public class enGun1 : MonoBehaviour {
 	}
 
 	public void goo(){
+		// A gun already firing or waiting starts over, so it never runs two firing loops.
+		stoop();
 		if(delayawal > 0){
 			StartCoroutine("b4shoot");
 		}else{
@@ -86,6 +90,7 @@ public class enGun1 : MonoBehaviour {
 	}
 
 	public void stoop(){
+		StopCoroutine ("b4shoot");
 		StopCoroutine ("shoot");
 	}
 
@@ -97,8 +102,8 @@ public class enGun1 : MonoBehaviour {
 	IEnumerator angleturn(){
 		for(int xx = 0; xx < angseq.Length; xx++){
 			string[] zxar = angseq[xx].Split(';');
-			float adelay = float.Parse(zxar[1]);
-			float aaang = float.Parse(zxar[0]);
+			float adelay = float.Parse(zxar[1], CultureInfo.InvariantCulture);
+			float aaang = float.Parse(zxar[0], CultureInfo.InvariantCulture);
 			// A step with angle 0 just waits for its duration.
 			if(Mathf.Abs(aaang) > 0){
 				toang(aaang, adelay);
@@ -133,14 +138,14 @@ public class enGun1 : MonoBehaviour {
 				}
 				float ss = 0;
 				float dd = 0;
-				if(Mathf.Abs(wideangle) > 0){
+				if(Mathf.Abs(wideangle) > 0 && jml > 1){
 					if(wideangle > 0){
 						ss = shotangle -  Mathf.Abs(wideangle/2);
 					}else{
 						ss = shotangle +  Mathf.Abs(wideangle/2);
 					}
 					// Shot spacing, e.g. wideangle 90 with jml 4 gives 30 degrees: -45, -15, 15,
-					// 45 around shotangle. With jml 1 this divides by zero.
+					// 45 around shotangle. A single shot goes straight at shotangle.
 					dd = Mathf.Abs(wideangle) / (jml-1);
 				}
 
@@ -150,7 +155,7 @@ public class enGun1 : MonoBehaviour {
 					pz.y = Random.Range(pos.y - sizerandom,pos.y + sizerandom);
 				}
 
-				if(Mathf.Abs(wideangle) > 0){
+				if(Mathf.Abs(wideangle) > 0 && jml > 1){
 					if(wideangle > 0){
 						ang.z = ss + (i * dd);
 					}else{

@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using Holoville.HOTween;
 using Holoville.HOTween.Core;
 using Holoville.HOTween.Plugins;
@@ -27,7 +28,7 @@ public class enemyai_z : MonoBehaviour {
 	bool autoturn;
 	TweenParms ptwn;
 	Vector3 spos;
-	Tweener mytween;
+	Tweener mytween, trntween;
 	float atrndly = 0.3f;
 
 	void Awake(){
@@ -119,17 +120,17 @@ public class enemyai_z : MonoBehaviour {
 				if(kode == "m"){
 					float px, py;
 					if(act[1] == "p"){px = pla.transform.position.x;}
-					else {px = float.Parse(act[1]);}
+					else {px = float.Parse(act[1], CultureInfo.InvariantCulture);}
 					if(act[2] == "p"){py = pla.transform.position.y;}
-					else {py = float.Parse(act[2]);}
+					else {py = float.Parse(act[2], CultureInfo.InvariantCulture);}
 					Vector3 p = new Vector3(px,py,0);
 					TweenParms twn = new TweenParms();
 					bool bb = false;
 					if(act[3] == "t"){ bb = true; }
 					twn.Prop("localPosition", p, bb);
 					twn.Ease(EaseType.Linear);
-					HOTween.To(transform, float.Parse(act[4]), twn);
-					float d = float.Parse(act[5]);
+					HOTween.To(transform, float.Parse(act[4], CultureInfo.InvariantCulture), twn);
+					float d = float.Parse(act[5], CultureInfo.InvariantCulture);
 					if(d>0){
 						yield return StartCoroutine(MyWaitFunction(d));
 					}
@@ -144,47 +145,48 @@ public class enemyai_z : MonoBehaviour {
 					} else if(act[1] == "c"){ //target to current
 						ss = transform.eulerAngles.z;
 					} else {
-						ss = float.Parse(act[1]);
+						ss = float.Parse(act[1], CultureInfo.InvariantCulture);
 					}
 					float rd = Mathf.Deg2Rad*ss;
-					float jk = float.Parse(act[2]);
+					float jk = float.Parse(act[2], CultureInfo.InvariantCulture);
 					Vector3 tg = new Vector3((Mathf.Cos(rd) *jk), (Mathf.Sin(rd) *jk),0);
 					tg += transform.position;
 					TweenParms twn = new TweenParms();
 					twn.Prop("position", tg);
 					twn.Ease(EaseType.Linear);
-					HOTween.To(transform, float.Parse(act[3]), twn);
-					float d = float.Parse(act[4]);
+					HOTween.To(transform, float.Parse(act[3], CultureInfo.InvariantCulture), twn);
+					float d = float.Parse(act[4], CultureInfo.InvariantCulture);
 					if(d>0){
 					yield return StartCoroutine(MyWaitFunction(d));
 					}
 				} else if(kode == "w"){
-					yield return StartCoroutine(MyWaitFunction(float.Parse(act[1])));
+					yield return StartCoroutine(MyWaitFunction(float.Parse(act[1], CultureInfo.InvariantCulture)));
 				} else if(kode == "rev"){
 					if(mytween != null){ mytween.Reverse(true); }
-					yield return StartCoroutine(MyWaitFunction(float.Parse(act[1])));
+					yield return StartCoroutine(MyWaitFunction(float.Parse(act[1], CultureInfo.InvariantCulture)));
 				} else if(kode == "ptwn"){
 					if(mytween != null){ 
 						mytween.Pause();  
-						StartCoroutine(twnplay(float.Parse(act[1])));
+						StartCoroutine(twnplay(float.Parse(act[1], CultureInfo.InvariantCulture)));
 					}
-					yield return StartCoroutine(MyWaitFunction(float.Parse(act[2])));
+					yield return StartCoroutine(MyWaitFunction(float.Parse(act[2], CultureInfo.InvariantCulture)));
 				} else if(kode == "stoptwn"){
 					if(mytween != null){ mytween.Kill(); }
-					yield return StartCoroutine(MyWaitFunction(float.Parse(act[1])));
+					yield return StartCoroutine(MyWaitFunction(float.Parse(act[1], CultureInfo.InvariantCulture)));
 				} else if(kode == "spwn"){
 					int nmr = int.Parse(act[1]);
-					float dl = float.Parse(act[2]);
+					float dl = float.Parse(act[2], CultureInfo.InvariantCulture);
 					spwn[nmr].Spawn(transform.position);
 					yield return StartCoroutine(MyWaitFunction(dl));
 				} else if(kode == "end"){
+					if(mytween != null){ mytween.Kill(); }
 					StopAllCoroutines();
 					gameObject.Recycle();
 					break;
 				} else if(kode == "if"){
 					int ifgoto = int.Parse(act[1])-1;
 					string zz = act[2];
-					float ftes = float.Parse(act[4]);
+					float ftes = float.Parse(act[4], CultureInfo.InvariantCulture);
 					if(zz == "<"){
 						if(act[3]=="x"){
 							if(transform.position.x >= ftes){
@@ -209,13 +211,13 @@ public class enemyai_z : MonoBehaviour {
 				} else if(kode=="hp"){
 					bool bo = false;
 					if(act[1] == "t"){ bo=true; }
-					StartCoroutine(changehurt(bo, float.Parse(act[2])));
-					float d = float.Parse(act[3]);
+					StartCoroutine(changehurt(bo, float.Parse(act[2], CultureInfo.InvariantCulture)));
+					float d = float.Parse(act[3], CultureInfo.InvariantCulture);
 					if(d>0){
 						yield return StartCoroutine(MyWaitFunction(d));
 					}
 				} else if(kode=="rp"){
-					float d = float.Parse(act[2]);
+					float d = float.Parse(act[2], CultureInfo.InvariantCulture);
 					if(d>0){
 						yield return StartCoroutine(MyWaitFunction(d));
 						i = int.Parse(act[1])-1;
@@ -226,8 +228,8 @@ public class enemyai_z : MonoBehaviour {
 					int chp = GetComponent<enHP>().gethp;
 					int ahp = GetComponent<enHP>().lives;
 					float php = (float)chp / (float)ahp;
-					if(php > float.Parse(act[1])){
-						yield return StartCoroutine(MyWaitFunction(float.Parse(act[3])));
+					if(php > float.Parse(act[1], CultureInfo.InvariantCulture)){
+						yield return StartCoroutine(MyWaitFunction(float.Parse(act[3], CultureInfo.InvariantCulture)));
 						i = int.Parse(act[2])-1;
 					}
 				} else if(kode == "r"){
@@ -246,21 +248,21 @@ public class enemyai_z : MonoBehaviour {
 						else if(ss < -180f){ ss = ss + 360f; }
 					} else if(act[1] == "pa"){
 						autoturn = true;
-						atrndly = float.Parse(act[2]);
+						atrndly = float.Parse(act[2], CultureInfo.InvariantCulture);
 					} else if(act[1] == "px"){
 						autoturn = false;
-						atrndly = float.Parse(act[2]);
+						atrndly = float.Parse(act[2], CultureInfo.InvariantCulture);
 					} else {
-						ss = float.Parse(act[1]);
+						ss = float.Parse(act[1], CultureInfo.InvariantCulture);
 					}
 					// pa and px only toggle auto-turn and set its turn duration. Field 3 is still
 					// the wait.
 					if(act[1] != "pa" && act[1] != "px"){
 						twn.Prop("eulerAngles", new PlugVector3Z(ss, true));
 						twn.Ease(EaseType.Linear);
-						HOTween.To(transform, float.Parse(act[2]), twn);
+						HOTween.To(transform, float.Parse(act[2], CultureInfo.InvariantCulture), twn);
 					}
-					yield return StartCoroutine(MyWaitFunction(float.Parse(act[3])));
+					yield return StartCoroutine(MyWaitFunction(float.Parse(act[3], CultureInfo.InvariantCulture)));
 				} else if(kode == "g"){
 					string[] gon = act[1].Split('.');
 					string[] goff = act[2].Split('.');
@@ -276,7 +278,7 @@ public class enemyai_z : MonoBehaviour {
 							gunz[ii].GetComponent<enGun1>().stoop();
 						}
 					}
-					float d = float.Parse(act[3]);
+					float d = float.Parse(act[3], CultureInfo.InvariantCulture);
 					if(d>0){
 						yield return StartCoroutine(MyWaitFunction(d));
 					}
@@ -327,8 +329,10 @@ public class enemyai_z : MonoBehaviour {
 			TweenParms twn = new TweenParms();
 			twn.Prop("eulerAngles", new PlugVector3Z(ss, true));
 			twn.Ease(EaseType.Linear);
-			// While auto-turn is on, a new turn tween toward the player starts every frame.
-			HOTween.To(transform, atrndly, twn);
+			// While auto-turn is on, a new turn tween toward the player starts every frame and
+			// replaces the last one.
+			if(trntween != null){ trntween.Kill(); }
+			trntween = HOTween.To(transform, atrndly, twn);
 		}
 	}
 }

@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 
 /// <summary>
 /// Runs the wave list seq in order. Entries are "spawnerIndex,wait" or just "wait" in seconds.
@@ -43,7 +44,7 @@ public class spawn_mgr : MonoBehaviour
 
         if(waves.Length>1) {
             int si = int.Parse(waves[0]);
-			float f = float.Parse(waves[1]);
+			float f = float.Parse(waves[1], CultureInfo.InvariantCulture);
             GameObject gobs=Instantiate(spwnr[si]);
             spawner sps=gobs.GetComponent<spawner>();
             if(sps!=null) {
@@ -61,7 +62,7 @@ public class spawn_mgr : MonoBehaviour
                 yield return new WaitForSeconds(f);
             }
         } else {
-			float f = float.Parse(waves[0]);
+			float f = float.Parse(waves[0], CultureInfo.InvariantCulture);
 			yield return new WaitForSeconds(f);
         }
         if(!skip && curpos<seq.Count-1) {
@@ -105,7 +106,11 @@ public class spawn_mgr : MonoBehaviour
                 curpos++;
                 StartCoroutine("goo");
                 inboss=false;
-            } 
+            } else if(ens.Length==0) {
+                // The boss was the last entry, so the level ends once it is gone.
+                inboss=false;
+                cekakhir=true;
+            }
         }
 
     }

@@ -29,6 +29,8 @@ public class spawner : MonoBehaviour {
 	public bool clearondeath;
 
 	List<GameObject> anak=new List<GameObject>();
+	// The spawner that last took each pooled enemy out of its pool.
+	static Dictionary<GameObject, spawner> induk=new Dictionary<GameObject, spawner>();
 
 	void Start() {
 		if(!donpool) {
@@ -80,7 +82,9 @@ public class spawner : MonoBehaviour {
 			} else {
                 lenn = enn.Spawn (pp,Quaternion.Euler(new Vector3(0,0,angle+(angle_plus*i))));
 			}
+			anak.Remove(lenn);
 			anak.Add(lenn);
+			induk[lenn]=this;
 			yield return new WaitForSeconds(delay);
 		}
 
@@ -97,12 +101,12 @@ public class spawner : MonoBehaviour {
 
 	/// <summary>
 	/// With clearondeath set, disabling the spawner kills its still-active spawns through
-	/// enHP.mati.
+	/// enHP.mati, but not those that went back to the pool and out again to another spawner.
 	/// </summary>
 	void OnDisable() {
 		if(clearondeath && anak.Count>0) {
 			foreach(GameObject obj in anak) {
-				if(obj!=null && obj.activeSelf) {
+				if(obj!=null && obj.activeSelf && induk[obj]==this) {
 					enHP zz=obj.GetComponent<enHP>();
 					zz.mati();
 				}

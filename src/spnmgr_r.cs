@@ -27,8 +27,8 @@ public class spnmgr_r : MonoBehaviour {
 
         int x1c = waveperboss / 2;
         int x2c = waveperboss / 2;
-        int x3c = popcorn.Count / x1c;
-        int x4c = miden.Count / x2c;
+        int x3c = x1c > 0 ? popcorn.Count / x1c : 0;
+        int x4c = x2c > 0 ? miden.Count / x2c : 0;
 
         List<List<string>> seqs = new List<List<string>>();
 

@@ -74,6 +74,11 @@ public class RuleTests {
 		Assert.True(play.until(() => near(t, -300, 0), 1.5f));
 		Assert.True(play.until(() => Mathf.Abs(Mathf.DeltaAngle(t.eulerAngles.z, Mathf.Atan2(-200, 300) * Mathf.Rad2Deg)) < 0.5f, 1));
 		Assert.True(play.until(() => t == null, 1.5f));
+		// Auto-turn keeps one turn tween toward the player, not one more each frame.
+		t = spawn(robot("r,pa,0.2,0", "w,9"), 200, 100).transform;
+		play.run("wait 1.5");
+		Assert.True(Mathf.Abs(Mathf.DeltaAngle(t.eulerAngles.z, Mathf.Atan2(-300, -200) * Mathf.Rad2Deg)) < 1);
+		Assert.Single(Holoville.HOTween.HOTween.GetTweenersByTarget(t, false));
 	}
 
 	[Fact]
@@ -143,6 +148,16 @@ public class RuleTests {
 		x = t.position.x;
 		play.run("wait 0.5");
 		Assert.Equal(x, t.position.x);
+		// An end midway along the path stops it, so the pooled enemy's next use runs its own path.
+		r.GetComponent<enemyai_z>().seq = new System.Collections.Generic.List<string> { "w,0.5", "end" };
+		r.CreatePool();
+		t = r.Spawn(Vector3.zero).transform;
+		play.run("wait 0.7");
+		t.GetComponent<enemyai_z>().seq.RemoveAt(1);
+		Assert.Same(t, r.Spawn(Vector3.zero).transform);
+		play.run("wait 1.6");
+		Assert.True(t.gameObject.activeSelf);
+		Assert.Equal(147, t.position.x, 0);
 	}
 
 	static b1 shot(float x, float y, float angle, System.Action<b1> set)
@@ -248,8 +263,12 @@ public class RuleTests {
 		Assert.Equal(new float[] { 270 }, volley(0, 1));
 	}
 
-	static GameObject waves(GameObject boss)
+	static GameObject waves()
 	{
+		GameObject boss = robot("w,99");
+		boss.GetComponent<enHP>().bosses = true;
+		boss.GetComponent<enHP>().hpbar = prefab("bar");
+		boss.GetComponent<enHP>().hpbar.AddComponent<hpbarscript>().bars = holder.transform;
 		GameObject g = prefab("wavelist");
 		spawn_mgr sm = g.AddComponent<spawn_mgr>();
 		sm.spwnr = new[] { robot("w,99"), boss }.Select(e => { spawner sp = prefab("spawner").AddComponent<spawner>(); sp.enn = e; sp.counter = 1; return sp.gameObject; }).ToArray();
@@ -262,11 +281,7 @@ public class RuleTests {
 	public void wave_list_runs_in_order_waits_for_its_boss_then_clears_the_stage()
 	{
 		calm();
-		GameObject boss = robot("w,99");
-		boss.GetComponent<enHP>().bosses = true;
-		boss.GetComponent<enHP>().hpbar = prefab("bar");
-		boss.GetComponent<enHP>().hpbar.AddComponent<hpbarscript>().bars = holder.transform;
-		spawn_mgr sm = spawn(waves(boss), 0, 0).GetComponent<spawn_mgr>();
+		spawn_mgr sm = spawn(waves(), 0, 0).GetComponent<spawn_mgr>();
 		play.run("wait 0.1");
 		Assert.Equal(1, play.count("en"));
 		play.run("wait 1");
@@ -281,6 +296,13 @@ public class RuleTests {
 		Assert.Equal(3, sm.curpos);
 		play.run("wait 1");
 		Assert.Null(Engine.Find("clear(Clone)"));
+		Engine.Active<enHP>().ForEach(e => e.mati());
+		Assert.True(play.until(() => Engine.Find("clear(Clone)") != null, 1));
+		calm();
+		GameObject bosslast = waves();
+		bosslast.GetComponent<spawn_mgr>().seq.RemoveAt(3);
+		sm = spawn(bosslast, 0, 0).GetComponent<spawn_mgr>();
+		Assert.True(play.until(() => sm.inboss, 7));
 		Engine.Active<enHP>().ForEach(e => e.mati());
 		Assert.True(play.until(() => Engine.Find("clear(Clone)") != null, 1));
 	}
@@ -305,6 +327,60 @@ public class RuleTests {
 		Assert.Equal(new[] { "0", "1" }, r.seq.Where(e => e[0] == 'm').Take(2).Select(e => e.Split(',')[1]).OrderBy(i => i));
 		// Unshuffled, the pools would deal 0,1,2,0,1,2,0,1 and 0,1,0,1,0,1,0,1.
 		Assert.NotEqual("0120120101010101", string.Concat(r.seq.Where(e => e[0] == 'p').Concat(r.seq.Where(e => e[0] == 'm')).Select(e => e.Split(',')[1])));
+		g.GetComponent<spnmgr_r>().waveperboss = 1;
+		r = spawn(g, 0, 0).GetComponent<spnmgr_r>();
+		play.run("wait 0.02");
+		Assert.Equal(new[] { "p", "m", "2", "b", "2", "p", "m", "2", "b", "2" }, r.seq.Select(e => e.Split(',')[0]));
+	}
+
+	static spawner clearing(GameObject enn, float awaldelay)
+	{
+		spawner sp = prefab("spawner").AddComponent<spawner>();
+		sp.enn = enn;
+		sp.counter = 1;
+		sp.awaldelay = awaldelay;
+		sp.dondestroy = sp.clearondeath = true;
+		return spawn(sp.gameObject, 0, 0).GetComponent<spawner>();
+	}
+
+	[Fact]
+	public void a_spawner_that_clears_on_death_kills_only_the_enemies_it_still_owns()
+	{
+		calm();
+		GameObject e = robot("w,99");
+		spawner first = clearing(e, 0);
+		play.run("wait 0.1");
+		enHP mine = Engine.Active<enHP>().Single();
+		first.gameObject.SetActive(false);
+		play.run("wait 0.1");
+		Assert.False(mine.gameObject.activeSelf);
+		first.gameObject.SetActive(true);
+		clearing(e, 0.2f);
+		play.run("wait 0.3");
+		Assert.True(mine.gameObject.activeSelf);
+		first.gameObject.SetActive(false);
+		play.run("wait 0.1");
+		Assert.True(mine.gameObject.activeSelf);
+	}
+
+	[Fact]
+	public void decimal_settings_read_the_same_under_a_decimal_comma_locale()
+	{
+		calm();
+		System.Globalization.CultureInfo culture = System.Globalization.CultureInfo.CurrentCulture;
+		System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+		try
+		{
+			b1 b = shot(0, 0, 0, s => { s.accel = "100,400,0.5"; });
+			Transform t = spawn(robot("m,100,0,f,0.5,0", "w,9"), 0, 0).transform;
+			play.run("wait 0.7");
+			Assert.Equal(400, b.speed);
+			Assert.Equal(100, t.position.x, 1);
+		}
+		finally
+		{
+			System.Globalization.CultureInfo.CurrentCulture = culture;
+		}
 	}
 
 	[Fact]
