@@ -290,13 +290,13 @@ public class b1 : MonoBehaviour {
 		}
 
 		if(!nobound){
-			Vector3 viewportTopRight = Camera.main.ViewportToWorldPoint(Vector3.zero);
-			Vector3 viewportBottomLeft = Camera.main.ViewportToWorldPoint(new Vector3(1f, 1f, 0f)); ;
+			Vector3 viewportBottomLeft = Camera.main.ViewportToWorldPoint(Vector3.zero);
+			Vector3 viewportTopRight = Camera.main.ViewportToWorldPoint(new Vector3(1f, 1f, 0f));
 			// 25 units beyond the visible area before a bullet is culled; homing bullets are never
 			// culled here.
 			Vector3 extents = new Vector3(25f, 25f, 0f);
-			Vector3 min = viewportTopRight - extents;
-			Vector3 max = viewportBottomLeft + extents;
+			Vector3 min = viewportBottomLeft - extents;
+			Vector3 max = viewportTopRight + extents;
 			if(transform.position.x > max.x || transform.position.x < min.x ||
 			   transform.position.y < min.y || transform.position.y > max.y){
 				if(this.gameObject.activeSelf){

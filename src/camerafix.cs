@@ -16,11 +16,11 @@ public class camerafix : MonoBehaviour {
 	}
 
 	void changeratio(){
-		float rasio = ratiow / ratioh;
-		float targetratio = Screen.width / (float)Screen.height;
+		float targetratio = ratiow / ratioh;
+		float screenratio = Screen.width / (float)Screen.height;
 		// Below 1 the screen is narrower than the target ratio and gets letterbox bars. E.g. 4:3
 		// vs 16:9 gives 1.333/1.778 = 0.75, so rect height 0.75 with y 0.125.
-		float scaleheight = targetratio / rasio;
+		float scaleheight = screenratio / targetratio;
 		
 		// obtain camera component so we can modify its viewport
 		Camera camera = GetComponent<Camera>();

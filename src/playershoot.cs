@@ -249,18 +249,18 @@ public class playershoot : MonoBehaviour
 	GameObject nerbyenemy() {
 		GameObject[] listenm=GameObject.FindGameObjectsWithTag("en");
 		if(listenm.Length > 0) {
-			float zz = System.Single.PositiveInfinity;
-			GameObject tt=listenm[0];
-			foreach(GameObject gg in listenm) {
-				Vector3 zzvect=gg.transform.position - transform.position;
-				float tulisan = zzvect.sqrMagnitude;
-				if(zz >tulisan) {
-					zz = tulisan;
-					tt=gg;
+			float closestDis = Mathf.Infinity;
+			GameObject cloze=listenm[0];
+			foreach(GameObject n in listenm) {
+				Vector3 dist=n.transform.position - transform.position;
+				float sqrdist = dist.sqrMagnitude;
+				if(closestDis >sqrdist) {
+					closestDis = sqrdist;
+					cloze=n;
 				}
 				
 			}
-			return tt;
+			return cloze;
 		}
 		return null;
 	}
