@@ -272,11 +272,11 @@ public class b1 : MonoBehaviour {
 		}
 
 		if(muterT != null){
-			Vector3 ww = muterT.eulerAngles;
+			Vector3 ang = muterT.eulerAngles;
 			// The spin is applied per frame, not scaled by deltaTime, so the spin rate follows the
 			// frame rate.
-			ww.z += muterspeed * enbullspeed;
-			muterT.eulerAngles = ww;
+			ang.z += muterspeed * enbullspeed;
+			muterT.eulerAngles = ang;
 		}
 
 		if(sprs.Length > 0){

@@ -19,8 +19,8 @@ public class bombicon : MonoBehaviour {
 		for(int i = 0; i < jml; i++){
 			Vector3 posz = poss.position;
 			posz.x += i * jarak;
-			GameObject abc = bicon.Spawn (posz);
-			arr.Add(abc);
+			GameObject icon = bicon.Spawn (posz);
+			arr.Add(icon);
 		}
 	}
 	

@@ -38,15 +38,15 @@ public class customtrail : MonoBehaviour {
 	}
 
 	IEnumerator tes(){
-		GameObject qq;
+		GameObject piece;
 		if(posz != null){
-			qq = Otrm.Spawn(posz.position);
+			piece = Otrm.Spawn(posz.position);
 		}else{
-			qq = Otrm.Spawn(transform.position);
+			piece = Otrm.Spawn(transform.position);
 		}
-		gg.Remove(qq);
-		gg.Add(qq);
-		induk[qq] = this;
+		gg.Remove(piece);
+		gg.Add(piece);
+		induk[piece] = this;
 		// The oldest sprite is recycled only if still active and still this trail's, since it may
 		// have expired on its own and gone out again.
 		if(gg.Count > jmltrail){

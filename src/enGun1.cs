@@ -101,12 +101,12 @@ public class enGun1 : MonoBehaviour {
 	
 	IEnumerator angleturn(){
 		for(int xx = 0; xx < angseq.Length; xx++){
-			string[] zxar = angseq[xx].Split(';');
-			float adelay = float.Parse(zxar[1], CultureInfo.InvariantCulture);
-			float aaang = float.Parse(zxar[0], CultureInfo.InvariantCulture);
+			string[] step = angseq[xx].Split(';');
+			float adelay = float.Parse(step[1], CultureInfo.InvariantCulture);
+			float angle = float.Parse(step[0], CultureInfo.InvariantCulture);
 			// A step with angle 0 just waits for its duration.
-			if(Mathf.Abs(aaang) > 0){
-				toang(aaang, adelay);
+			if(Mathf.Abs(angle) > 0){
+				toang(angle, adelay);
 			}
 			yield return new WaitForSeconds(adelay);
 		}
@@ -120,7 +120,7 @@ public class enGun1 : MonoBehaviour {
 
 	//BULLET GUN
 	IEnumerator shoot(){
-		for(int abc = 0; abc < jml1; abc++){
+		for(int volley = 0; volley < jml1; volley++){
 			for(int i = 0; i < jml; i++){
 				Vector3 pos = transform.position;
 				// With a full 360 spread the first and last shots would overlap, so index 0 is
@@ -166,8 +166,8 @@ public class enGun1 : MonoBehaviour {
 				}
 				// With jmlpos set, each shot fires from every offset jrkpos*i at once.
 				if(jmlpos > 0){
-					foreach(Vector3 nep in posz){
-						Vector3 posak = pz + nep;
+					foreach(Vector3 offset in posz){
+						Vector3 posak = pz + offset;
 						bull.Spawn(posak,Quaternion.Euler(ang));
 						if(sfx != null && !menumanager.ismute){
 							AudioSource.PlayClipAtPoint(sfx,Vector3.zero,0.03f);
@@ -177,7 +177,7 @@ public class enGun1 : MonoBehaviour {
 					// jml2 fires a burst along the current angle, delay2 apart, ignoring the
 					// spread and random offset.
 					if(jml2 > 0){
-						for(int noo = 0; noo < jml2; noo++){
+						for(int burst = 0; burst < jml2; burst++){
 							if(useownangle){
 								shotangle = transform.eulerAngles.z;
 							}else if(useownangle2){

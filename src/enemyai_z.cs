@@ -125,9 +125,9 @@ public class enemyai_z : MonoBehaviour {
 					else {py = float.Parse(act[2], CultureInfo.InvariantCulture);}
 					Vector3 p = new Vector3(px,py,0);
 					TweenParms twn = new TweenParms();
-					bool bb = false;
-					if(act[3] == "t"){ bb = true; }
-					twn.Prop("localPosition", p, bb);
+					bool rel = false;
+					if(act[3] == "t"){ rel = true; }
+					twn.Prop("localPosition", p, rel);
 					twn.Ease(EaseType.Linear);
 					HOTween.To(transform, float.Parse(act[4], CultureInfo.InvariantCulture), twn);
 					float d = float.Parse(act[5], CultureInfo.InvariantCulture);
@@ -185,9 +185,9 @@ public class enemyai_z : MonoBehaviour {
 					break;
 				} else if(kode == "if"){
 					int ifgoto = int.Parse(act[1])-1;
-					string zz = act[2];
+					string op = act[2];
 					float ftes = float.Parse(act[4], CultureInfo.InvariantCulture);
-					if(zz == "<"){
+					if(op == "<"){
 						if(act[3]=="x"){
 							if(transform.position.x >= ftes){
 								i = ifgoto;
@@ -209,9 +209,9 @@ public class enemyai_z : MonoBehaviour {
 						}
 					}
 				} else if(kode=="hp"){
-					bool bo = false;
-					if(act[1] == "t"){ bo=true; }
-					StartCoroutine(changehurt(bo, float.Parse(act[2], CultureInfo.InvariantCulture)));
+					bool canhurt = false;
+					if(act[1] == "t"){ canhurt=true; }
+					StartCoroutine(changehurt(canhurt, float.Parse(act[2], CultureInfo.InvariantCulture)));
 					float d = float.Parse(act[3], CultureInfo.InvariantCulture);
 					if(d>0){
 						yield return StartCoroutine(MyWaitFunction(d));

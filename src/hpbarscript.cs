@@ -17,9 +17,9 @@ public class hpbarscript : MonoBehaviour {
 
 
 	void Update () {
-		Vector3 aa = bars.localScale;
+		Vector3 scale = bars.localScale;
 		// Width is hp/lives, so 30 of 120 shows a quarter bar.
-		aa.x = ((float)hptarget.hp/(float)hptarget.lives);
-		bars.localScale = aa;
+		scale.x = ((float)hptarget.hp/(float)hptarget.lives);
+		bars.localScale = scale;
 	}
 }

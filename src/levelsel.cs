@@ -50,8 +50,8 @@ public class levelsel : MonoBehaviour {
 	{
 		// The bonus flag is checked again here because the dimmed label alone does not block the
 		// signal.
-		int z = PlayerPrefs.GetInt("bonus",0);
-		if(z > 0 )
+		int bonus = PlayerPrefs.GetInt("bonus",0);
+		if(bonus > 0 )
 		{
 			mulai();
 			LoadingScreen.show();

@@ -78,8 +78,8 @@ public class manager : MonoBehaviour {
 			{
 				// Random.Range with ints excludes the upper bound, so only the first two entries
 				// of awans are used.
-				GameObject giz = awans[Random.Range(0,2)].Spawn();
-				giz.GetComponent<awan_s>().startpos();
+				GameObject awan = awans[Random.Range(0,2)].Spawn();
+				awan.GetComponent<awan_s>().startpos();
 			}
 		}
 
@@ -141,8 +141,8 @@ public class manager : MonoBehaviour {
 		for(int i = 0;i < 20;i++)
 		{
 			Vector3 p = new Vector3(Random.Range(-160,160), 306, 0);
-			GameObject z = awans[Random.Range(0,2)].Spawn( p );
-			z.GetComponent<awan_s>().dest = true;
+			GameObject awan = awans[Random.Range(0,2)].Spawn( p );
+			awan.GetComponent<awan_s>().dest = true;
 			yield return new WaitForSeconds(.15f);
 		}
 		yield return new WaitForSeconds(.45f);

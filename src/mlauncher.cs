@@ -41,8 +41,8 @@ public class mlauncher : MonoBehaviour {
 
 		for(int i = 0;i < jml;i++)
 		{
-			GameObject z = misil.Spawn( transform.position,Quaternion.Euler( new Vector3(0f,0f,st) ));
-			b1 b = z.GetComponent<b1>();
+			GameObject mss = misil.Spawn( transform.position,Quaternion.Euler( new Vector3(0f,0f,st) ));
+			b1 b = mss.GetComponent<b1>();
 			// Targets are dealt out round-robin over the enemies present, so several missiles
 			// share one target when enemies are few.
 			if(_arren.Length > 0)

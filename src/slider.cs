@@ -22,10 +22,10 @@ public class slider : MonoBehaviour
     }
 
     void OnMouseDrag() {
-        Vector3 mpy=Camera.main.ScreenToWorldPoint(Input.mousePosition);
+        Vector3 mpos=Camera.main.ScreenToWorldPoint(Input.mousePosition);
 
         Vector3 pospaddle=transform.position;
-        pospaddle.x=Mathf.Clamp(mpy.x,rmin,rmax);
+        pospaddle.x=Mathf.Clamp(mpos.x,rmin,rmax);
         transform.position=pospaddle;
         // Saves after every drag step and tells the ship, if one is in this scene, to reread its
         // speed.

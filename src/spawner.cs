@@ -107,8 +107,8 @@ public class spawner : MonoBehaviour {
 		if(clearondeath && anak.Count>0) {
 			foreach(GameObject obj in anak) {
 				if(obj!=null && obj.activeSelf && induk[obj]==this) {
-					enHP zz=obj.GetComponent<enHP>();
-					zz.mati();
+					enHP eh=obj.GetComponent<enHP>();
+					eh.mati();
 				}
 			}
 		}
