@@ -40,7 +40,7 @@ public class ObjectPool : MonoBehaviour {
 		List<GameObject> list;
 		if(!instance.pooled.TryGetValue(prefab, out list))
 		{
-			return (GameObject)Instantiate(prefab, position, rotation);
+			return Instantiate(prefab, position, rotation);
 		}
 		GameObject obj = null;
 		while(obj == null && list.Count > 0)
@@ -55,7 +55,7 @@ public class ObjectPool : MonoBehaviour {
 			obj.SetActive(true);
 		}else
 		{
-			obj = (GameObject)Instantiate(prefab, position, rotation);
+			obj = Instantiate(prefab, position, rotation);
 		}
 		instance.spawned[obj] = prefab;
 		return obj;

@@ -58,8 +58,7 @@ public class enGun1 : MonoBehaviour {
 		// Filled here, not in Start, because OnEnable may fire the first volley before Start runs.
 		if(jmlpos > 0){
 			for(int i = 0; i < jmlpos; i++){
-				Vector3 wor = (Vector3)(jrkpos * i);
-				posz.Add (wor);
+				posz.Add (jrkpos * i);
 			}
 		}
 	}

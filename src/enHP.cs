@@ -34,8 +34,8 @@ public class enHP : MonoBehaviour {
 	}
 
 	void Start () {
-		ObjectPoolExtensions.CreatePool(explod);
-		ObjectPoolExtensions.CreatePool(hpbar);
+		explod.CreatePool();
+		hpbar.CreatePool();
 		SpriteRenderer a = GetComponent<SpriteRenderer>();
 		if(a){ cl  =a.color; }
 		else if(sprs.Length>0){
@@ -67,7 +67,7 @@ public class enHP : MonoBehaviour {
 	}
 
 	public void makehpbar(){
-		myhpbar = ObjectPoolExtensions.Spawn(hpbar);
+		myhpbar = hpbar.Spawn();
 		hpbarscript a = myhpbar.GetComponent<hpbarscript>();
 		a.hptarget = this;
 	}

@@ -140,8 +140,7 @@ public class enemyai_z : MonoBehaviour {
 						Vector3 currentPosition = transform.position;
 						Vector3 moveDirection = pla.transform.position - currentPosition;
 						moveDirection.Normalize();
-						float jkz = Mathf.Atan2(moveDirection.y, moveDirection.x)*Mathf.Rad2Deg;
-						ss = jkz;
+						ss = Mathf.Atan2(moveDirection.y, moveDirection.x)*Mathf.Rad2Deg;
 					} else if(act[1] == "c"){ //target to current
 						ss = transform.eulerAngles.z;
 					} else {
@@ -239,8 +238,7 @@ public class enemyai_z : MonoBehaviour {
 						Vector3 currentPosition = transform.position;
 						Vector3 moveDirection = pla.transform.position - currentPosition;
 						moveDirection.Normalize();
-						float jkz = Mathf.Atan2(moveDirection.y, moveDirection.x)*Mathf.Rad2Deg;
-						ss = jkz;
+						ss = Mathf.Atan2(moveDirection.y, moveDirection.x)*Mathf.Rad2Deg;
 						ss -= transform.eulerAngles.z;
 						// Wrapped to -180..180 so the turn takes the short way. A target of 10
 						// against a current 350 gives +20, not -340.
@@ -321,8 +319,7 @@ public class enemyai_z : MonoBehaviour {
 			Vector3 currentPosition = transform.position;
 			Vector3 moveDirection = pla.transform.position - currentPosition;
 			moveDirection.Normalize();
-			float jkz = Mathf.Atan2(moveDirection.y, moveDirection.x)*Mathf.Rad2Deg;
-			ss = jkz;
+			ss = Mathf.Atan2(moveDirection.y, moveDirection.x)*Mathf.Rad2Deg;
 			ss -= transform.eulerAngles.z;
 			if(ss > 180f){ ss = ss - 360f; }
 			else if(ss < -180f){ ss = ss + 360f; }

@@ -21,7 +21,7 @@ public class gvoids : MonoBehaviour {
 		efk.localScale = new Vector3(0.1f, 0.1f, 1f);
 		// Rises jarak units over 0.4 s. The growth to gsize waits 0.4 s, so it ends at 0.8 s.
 		at = HOTween.To(transform, 0.4f, "position", new Vector3(0f, jarak,0),true);
-		bt = HOTween.To(transform, 0.4f, "localScale", new Vector3(gsize, gsize, 1f), false, Holoville.HOTween.EaseType.Linear, 0.4f);
+		bt = HOTween.To(transform, 0.4f, "localScale", new Vector3(gsize, gsize, 1f), false, EaseType.Linear, 0.4f);
 		StartCoroutine("z");
 		StartCoroutine("cz");
 	}

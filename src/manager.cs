@@ -312,7 +312,7 @@ public class manager : MonoBehaviour {
 			waktu = tmr;
 
 			 // Example: tmr = 125.7 gives min 2 and sec 5, shown as 02:05.
-			 min = (Mathf.Floor(Mathf.Floor(tmr / 60)));
+			 min = Mathf.Floor(tmr / 60);
  			 sec = (Mathf.Floor(tmr - min * 60));
 
 			if(combotimer > 0 && combo > 0)

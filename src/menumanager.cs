@@ -16,7 +16,7 @@ public class menumanager : MonoBehaviour {
 	public static bool inhiscore;
 	// Use this for initialization
 	void Awake () {
-		ismute = PlayerPrefs.GetInt("vol", 0) == 1 ? true : false;
+		ismute = PlayerPrefs.GetInt("vol", 0) == 1;
 		// Coming back from a finished run opens on the high-score panel with input locked until
 		// name entry releases it.
 		if(inhiscore)
@@ -32,7 +32,7 @@ public class menumanager : MonoBehaviour {
 	
 	void Start()
 	{
-		GameObject a = (GameObject)Instantiate(prefabgm);
+		GameObject a = Instantiate(prefabgm);
 		bgmz = a.GetComponent<AudioSource>();
 
 		// Music starts after a short delay on a freshly created player so the mute setting is

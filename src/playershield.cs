@@ -74,8 +74,8 @@ public class playershield : MonoBehaviour {
 		spoin = 0;
 		cantouch = false;
 		mggr.gameover();
-		((MoveShip)gameObject.GetComponent<MoveShip>()).ded();
-		((playershoot)gameObject.GetComponent<playershoot>()).ded();
+		gameObject.GetComponent<MoveShip>().ded();
+		gameObject.GetComponent<playershoot>().ded();
 		Vector3 p = transform.position;
 		float wid = GetComponent<Renderer>().bounds.extents.x;
 		float heigh = GetComponent<Renderer>().bounds.extents.y;

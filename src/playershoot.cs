@@ -234,12 +234,10 @@ public class playershoot : MonoBehaviour
 	}
 
 	float pos2angle(Vector2 v2) {
-		Vector2 bsv=(Vector2)transform.position;
+		Vector2 bsv=transform.position;
 		Vector2 v2d=v2-bsv;
 		v2d.Normalize();
-		float zangle=Mathf.Atan2(v2d.y,v2d.x)*Mathf.Rad2Deg;
-
-		return zangle;
+		return Mathf.Atan2(v2d.y,v2d.x)*Mathf.Rad2Deg;
 	}
 
 	/// <summary>

@@ -16,7 +16,7 @@ public class sound_s : MonoBehaviour
     /// </summary>
     void OnEnable() {
 		if(!menumanager.ismute) {
-			GetComponent<AudioSource>().PlayOneShot(explod[UnityEngine.Random.Range(0,explod.Length)] , 0.5f);
+			GetComponent<AudioSource>().PlayOneShot(explod[Random.Range(0,explod.Length)] , 0.5f);
 		}
     }
 

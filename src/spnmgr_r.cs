@@ -112,11 +112,11 @@ public class spnmgr_r : MonoBehaviour {
 
 			GameObject gob;
 			if (kode == "p") {
-				gob = Instantiate(popcorn[index]) as GameObject;
+				gob = Instantiate(popcorn[index]);
 			} else if(kode == "m"){
-				gob = Instantiate(miden[index]) as GameObject;
+				gob = Instantiate(miden[index]);
 			} else {
-				gob = Instantiate(bosses[index]) as GameObject;
+				gob = Instantiate(bosses[index]);
 			}
 
 	        spawner sp = gob.GetComponent<spawner>();
