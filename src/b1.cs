@@ -109,7 +109,7 @@ public class b1 : MonoBehaviour {
 			StartCoroutine(gomsl());
 		}
 
-		StartCoroutine(zzz());
+		StartCoroutine(trailon());
 
 		if(turnwait > 0){
 			Invoke("goturn",turnwait);
@@ -147,7 +147,7 @@ public class b1 : MonoBehaviour {
 		if(trl){
 			trl.enabled = false;
 			// A negative time clears the old trail so it does not streak from the last position;
-			// zzz turns it back on after 0.1s.
+			// trailon turns it back on after 0.1s.
 			trl.time = -1;
 		}
 		transform.localScale = sizeawal;
@@ -161,7 +161,7 @@ public class b1 : MonoBehaviour {
 	}
 
 	
-	IEnumerator zzz(){
+	IEnumerator trailon(){
 		yield return new WaitForSeconds(0.1f);
 		TrailRenderer trl = GetComponent<TrailRenderer>();
 		if(trl){

@@ -10,10 +10,10 @@ public class mwaitngo : MonoBehaviour {
 	public string namalevel;
 	// Use this for initialization
 	void Start () {
-		StartCoroutine(z());
+		StartCoroutine(waitngo());
 	}
 	
-	IEnumerator z()
+	IEnumerator waitngo()
 	{
 		yield return new WaitForSeconds(delay);
 		Application.LoadLevel(namalevel);

@@ -22,10 +22,10 @@ public class plusbm : MonoBehaviour
 		spr.color=new Color(1,1,1,0.1f);
 		HOTween.To(transform,1,"position",new Vector3(0,-50,0),true);
 		HOTween.To(spr,0.9f,"color",Color.white);
-		StartCoroutine(z());
+		StartCoroutine(slese());
 	}
 
-	IEnumerator z() {
+	IEnumerator slese() {
 		yield return new WaitForSeconds(1);
 		gameObject.Recycle();
 	}

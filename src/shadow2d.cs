@@ -24,13 +24,13 @@ public class shadow2d : MonoBehaviour
     TextMesh tm2;
 
 	void Start () {
-        zz();
+        init();
 	}
 
     /// <summary>
     /// Sets mulai so the branch in Update runs only after Start has run.
     /// </summary>
-    void zz() {
+    void init() {
         
             if(istex) {
             } else {

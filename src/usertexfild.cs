@@ -24,20 +24,20 @@ public class usertexfild : MonoBehaviour {
         Scores last = ls[ls.Count - 1];
 
         if (manager.score > last.score || manager.score == last.score && manager.waktu < last.tmr) {
-            zz();
+            toggleedit();
         } else {
             gameObject.SetActive(false);
         }
     }
 
     void OnMouseDown() {
-        zz();
+        toggleedit();
     }
 
     /// <summary>
     /// Each call toggles editing. The keyboard opens only when editing turns on.
     /// </summary>
-    void zz() {
+    void toggleedit() {
         aktif = !aktif;
         if (aktif) {
             kyb = TouchScreenKeyboard.Open(string.Empty, TouchScreenKeyboardType.Default, false, false, false);
